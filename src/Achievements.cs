@@ -260,6 +260,7 @@ public class Achievements : MonoBehaviour
 	
 	public void SaveAchievements ()
 	{
+		SaveLocalAchievements ();
 	}
 	
 	// if we are saving locally
@@ -278,6 +279,7 @@ public class Achievements : MonoBehaviour
 	
 	public void LoadAchievements ()
 	{
+		LoadLocalAchievements ();
 	}
 	
 	// if loading locally
@@ -309,6 +311,19 @@ public class Achievements : MonoBehaviour
 	// report an achievement
 	public void ReportAchievement (string name)
 	{
+		if (IsAchievementCompleted (name)) {
+			return;
+		}
+		ReportLocalAchievement (name);
+
+		Achievement achievement = AchievementLookup [name];
+		Social.ReportProgress (achievement.GooglePlayGames, 100.0, (bool success) => {
+		});
+
+		if (ShowAchievementMessages) {
+			AchievementDialogLabel.Text = achievement.Description;
+			AchievementDialogTween.Play ();
+		}
 	}
 	
 	// Use this for initialization

@@ -53,7 +53,7 @@ public class BackgroundExplosion : MonoBehaviour
 		GameObject cam = GameObject.Find ("Main Camera");
 		Camera camera = cam.GetComponent<Camera> ();
 	
-		Game game = FindObjectOfType<Game> ();
+		game = FindObjectOfType<Game> ();
 		// Colors[2] is refreshed every frame so the blend ends on the current day/night color and
 		// not on a stale one.
 		Colors [2] = game.NightDayCycleObject.GetCurrentBackgroundColor ();

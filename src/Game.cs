@@ -394,29 +394,29 @@ public class Game : MonoBehaviour
 			this.Achievements.ReportAchievement ("500000Points");
 		}
 
-		// The multiplier tests need exact values in tenths (20 = 2.0x); a multiplier that skips
-		// past a value never unlocks that tier or any tier after it.
-		if (scoreMultiplier == 20 && scoreMultiplierAchievementLevel == 0) {
+		// The multiplier tiers are in tenths (20 = 2.0x); a multiplier that skips past a value in
+		// one step still unlocks that tier.
+		if (scoreMultiplier >= 20 && scoreMultiplierAchievementLevel == 0) {
 			scoreMultiplierAchievementLevel = 1;
 			this.Achievements.ReportAchievement ("2xMultiplier");
 		}
 
-		if (scoreMultiplier == 30 && scoreMultiplierAchievementLevel == 1) {
+		if (scoreMultiplier >= 30 && scoreMultiplierAchievementLevel == 1) {
 			scoreMultiplierAchievementLevel = 2;
 			this.Achievements.ReportAchievement ("3xMultiplier");
 		}
 
-		if (scoreMultiplier == 40 && scoreMultiplierAchievementLevel == 2) {
+		if (scoreMultiplier >= 40 && scoreMultiplierAchievementLevel == 2) {
 			scoreMultiplierAchievementLevel = 3;
 			this.Achievements.ReportAchievement ("4xMultiplier");
 		}
 
-		if (scoreMultiplier == 50 && scoreMultiplierAchievementLevel == 3) {
+		if (scoreMultiplier >= 50 && scoreMultiplierAchievementLevel == 3) {
 			scoreMultiplierAchievementLevel = 4;
 			this.Achievements.ReportAchievement ("5xMultiplier");
 		}
 
-		if (scoreMultiplier == 100 && scoreMultiplierAchievementLevel == 4) {
+		if (scoreMultiplier >= 100 && scoreMultiplierAchievementLevel == 4) {
 			scoreMultiplierAchievementLevel = 5;
 			this.Achievements.ReportAchievement ("10xMultiplier");
 		}

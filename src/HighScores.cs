@@ -3,7 +3,7 @@ using System.IO;
  
 using GooglePlayGames;
  
-public class SocialWrapper : MonoBehaviour {
+public class HighScores : MonoBehaviour {
  
     // Use this for initialization
     void Start () {
@@ -14,7 +14,13 @@ public class SocialWrapper : MonoBehaviour {
         PlayGamesPlatform.Activate();
  
         if(!Social.localUser.authenticated) {
+            Social.localUser.Authenticate((bool success) => {
+                if(success)
+                    action();
+            });
         }
+        else
+            action();
     }
 	
 	/// <summary>
@@ -51,8 +57,21 @@ public class SocialWrapper : MonoBehaviour {
 			}
 		);
 		
-		// The local file gets this score even when it is lower than the stored one.
-		SetLocalHighScore(score);		
+		if(score > GetLocalHighScore())
+			SetLocalHighScore(score);
+	}
+
+	/// <summary>
+	/// The most days survived, kept in days.dat; 0 before any game.
+	/// </summary>
+	public int GetMostDaysSurvived() {
+		string savePath = Path.Combine(Application.persistentDataPath, "days.dat");
+		return File.Exists(savePath) ? int.Parse(File.ReadAllText(savePath)) : 0;
+	}
+
+	public void ReportDays(int days) {
+		if(days > GetMostDaysSurvived())
+			File.WriteAllText(Path.Combine(Application.persistentDataPath, "days.dat"), days.ToString());
 	}
  
     // Update is called once per frame
