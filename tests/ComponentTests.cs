@@ -59,7 +59,7 @@ public class ComponentTests : SceneTest
 
 		Animator ball = Find<Animator> ("Ball");
 		bool jumped = false, respawned = false;
-		while (Application.loadedLevelName == "Sandbox") {
+		for (int i = 0; i < 200 && Application.loadedLevelName == "Sandbox"; i++) {
 			float y = ball.transform.position.y;
 			Frames (1);
 			jumped |= ball.GetBool ("JumpDown");

@@ -41,6 +41,9 @@ public class GameTests : SceneTest
 		points.attach.transform.position = new Vector3 (3, 2, 0);
 		Frames (1);
 		Assert.Equal (Camera.main.WorldToScreenPoint (new Vector3 (3, 2, 0)).x, points.GetComponent<dfLabel> ().Position.x);
+		Input.SetAxis ("Horizontal", -1);
+		Frames (150);
+		Assert.Equal (-12, GameObject.Find ("Player").transform.position.x);
 	}
 
 	[Fact]

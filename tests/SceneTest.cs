@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,8 @@ public abstract class SceneTest : IDisposable
 		foreach (string axis in new[] { "Horizontal", "Fire1", "Mouse X", "Mouse Y" })
 			Input.SetAxis (axis, 0);
 		Scenes.Register ();
+		// a fresh run starts signed out
+		typeof (GooglePlayGames.PlayGamesPlatform).GetField ("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 	}
 
 	public void Dispose () { Console.SetOut (console); }

@@ -67,8 +67,9 @@ public class TitleTests : SceneTest
 	public void LogInRunsItsActionOnceSignedIn ()
 	{
 		Load ("FireTVTitleScreen");
-		bool signedIn = false;
-		Find<HighScores> ("HighScores").LogIn (() => signedIn = Social.localUser.authenticated);
-		Assert.True (signedIn);
+		int signedIn = 0;
+		Find<HighScores> ("HighScores").LogIn (() => signedIn += Social.localUser.authenticated ? 1 : 0);
+		Find<HighScores> ("HighScores").LogIn (() => signedIn += Social.localUser.authenticated ? 1 : 0);
+		Assert.Equal (2, signedIn);
 	}
 }
