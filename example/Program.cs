@@ -39,10 +39,11 @@ public static class Program
 				break;
 			case "click":
 				GameObject target = GameObject.Find (rest);
-				if (target == null || target.GetComponent<dfControl> () == null)
+				dfControl clicked = target == null ? null : target.GetComponent<dfControl> ();
+				if (clicked == null)
 					Console.WriteLine ("no control: " + rest);
 				else
-					target.GetComponent<dfControl> ().OnClick (new dfMouseEventArgs ());
+					clicked.OnClick (new dfMouseEventArgs ());
 				break;
 			case "load":
 				Application.LoadLevel (rest);
