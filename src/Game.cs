@@ -483,7 +483,7 @@ public class Game : MonoBehaviour
 
 		// The 3-second Invoke delay keeps the game-over input from skipping this screen at once.
 		if (gameOver && tapToContinueActive) {
-			if (Input.GetAxis ("Fire1") > 0 || Input.anyKeyDown) {
+			if (Input.GetAxis ("Fire1") > 0 || Input.anyKey) {
 				Application.LoadLevel ("FireTVTitleScreen");
 			}
 		}
