@@ -204,10 +204,8 @@ public static class Scenes
 		GameObject quit = game.QuitConfirmationPanel.gameObject;
 		Button ("QuitYesButton", "Yes", (control, mouseEvent) => game.QuitGame (), quit);
 		Button ("QuitNoButton", "No", (control, mouseEvent) => game.HideQuitDialogHack (), quit);
-		foreach (dfButton button in menu.GetComponentsInChildren<dfButton> ())
-			button.IsInteractive = false;
-		foreach (dfButton button in quit.GetComponentsInChildren<dfButton> ())
-			button.IsInteractive = false;
+		game.HidePauseMenuHack ();
+		game.HideQuitDialogHack ();
 		foreach (string name in new[] { "LeftButton", "RightButton", "FireButton" })
 			game.ControlsToHideOnDesktop.Add (Button (name, name, null).gameObject);
 
